@@ -163,6 +163,13 @@ public class GameTests {
 		Assert.Equal(0, Count("gunTop"));
 		Assert.Equal(new Vector3(-2, 0, 0), Find("BaoZplay").transform.position);
 		Assert.Equal("游戏结束.请单击!", Find("game over").GetComponent<GUIText>().text);
+		TextWriter errors = System.Console.Error;
+		StringWriter printed = new StringWriter();
+		System.Console.SetError(printed);
+		Put(spawn.over.enemy1Prefab, 3, 0);
+		Wait(2);
+		System.Console.SetError(errors);
+		Assert.Equal("", printed.ToString());
 	}
 
 	[Fact]

@@ -9,13 +9,14 @@ public class Burst : MonoBehaviour {
 	// Use this for initialization
     void Awake()
     {
-        // Needs an object tagged Player at Awake; the field is not refreshed if that object is
-        // destroyed later.
-        play = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayController>();
+        // Takes the object tagged Player at Awake; once the plane is gone, play stays null and no
+        // bomb reaches this object.
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        play = player == null ? null : player.GetComponent<PlayController>();
     }
 	void Update () { 
         // While the bomb flag is on, every Burst object dies on its next Update and adds score.
-        if (hp <= 0 || play.bomb_open)
+        if (hp <= 0 || (play != null && play.bomb_open))
         {
             Todie();
         }

@@ -11,6 +11,8 @@ public class PlayController : MonoBehaviour {
     public bool zidandiaoyong;
     public bool bomb_open;
     public bool HuDun_open;
+    private int bullet_count;
+    private int HuDun_count;
     
     private Vector3 lastMousePosition = Vector3.zero;
     
@@ -146,10 +148,10 @@ public class PlayController : MonoBehaviour {
     IEnumerator Zidan() 
     {
         bullet_open = true;
-        // The extra gun lasts 12 seconds; picking up another starts a second coroutine, which may
-        // end the effect early.
+        bullet_count++;
+        // The extra gun lasts 12 seconds after the last pickup; each pickup runs its own coroutine.
         yield return new WaitForSeconds(12);
-        bullet_open = false;
+        bullet_open = --bullet_count > 0;
     }
 
     IEnumerator Zhadan()
@@ -163,8 +165,9 @@ public class PlayController : MonoBehaviour {
     IEnumerator BAOHUDUN()
     {
         HuDun_open = true;
-        // The shield is active for 5 seconds; Burst objects touching it die.
+        HuDun_count++;
+        // The shield is active for 5 seconds after the last pickup; Burst objects touching it die.
         yield return new WaitForSeconds(5);
-        HuDun_open = false;
+        HuDun_open = --HuDun_count > 0;
     }
 }

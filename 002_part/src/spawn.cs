@@ -77,8 +77,9 @@ public class spawn : MonoBehaviour {
 
     public void GameOver()
     {
-        // Sets the flag to false, and nothing else reads it; only the text marks the end of the
-        // game.
+        // Stops every spawner. Sets the flag to false, and nothing else reads it; only the text
+        // marks the end of the game.
+        CancelInvoke();
         gameOver = false;
         gameOverText.text = "游戏结束.请单击!";
     }

@@ -188,6 +188,7 @@ public class MonoBehaviour : Component {
 	public void InvokeRepeating(string methodName, float time, float repeatRate) {
 		Engine.waits.Add(new Engine.Wait { owner = this, method = methodName, due = Engine.now + time, rate = repeatRate });
 	}
+	public void CancelInvoke() { Engine.waits.RemoveAll(w => w.owner == this && w.method != null); }
 	public void CancelInvoke(string methodName) { Engine.waits.RemoveAll(w => w.owner == this && w.method == methodName); }
 	// Runs at once to the first yield, as the engine does.
 	public void StartCoroutine(IEnumerator routine) {
