@@ -109,6 +109,8 @@ public class GameTests {
 	[Fact]
 	public void TheSpawnerMakesEachKindAfterItsDelayThenEveryItsRate() {
 		Engine.Load("Plane");
+		// Out of the way, so that no enemy ends the game and stops the spawner.
+		Find("plane").transform.position = new Vector3(-2, 10, 0);
 		int start = Time.frameCount;
 		string[] kinds = { "enemy1", "enemy2", "award0", "award1", "award2" };
 		HashSet<GameObject> seen = new HashSet<GameObject>();
